@@ -10,7 +10,7 @@ public class CheckInternetAvailibility : MonoBehaviour
 {
 
     /// <summary>
-    /// Static, so every scene reads the last result; it stays false until LOL sees the marker.
+    /// Static, so every scene reads the last result; it stays false until CheckInternet sees the marker.
     /// </summary>
     public static bool isTherInternet = false;
 
@@ -80,10 +80,10 @@ public class CheckInternetAvailibility : MonoBehaviour
 
     private void Awake()
     {
-        LOL();
+        CheckInternet();
     }
 
-    public void LOL()
+    public void CheckInternet()
     {
 
         var htmlText = GetHtmlFromUri("http://google.com");
@@ -121,7 +121,7 @@ public class CheckInternetAvailibility : MonoBehaviour
                     using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
                     {
                         
-                        // Only the first 80 characters are read, so the marker check in LOL must
+                        // Only the first 80 characters are read, so the marker check in CheckInternet must
                         // match within that prefix; unread slots stay '\0' and are still appended.
                         char[] cs = new char[80];
                         reader.Read(cs , 0, cs.Length);

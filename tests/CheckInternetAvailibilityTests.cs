@@ -41,7 +41,7 @@ public class CheckInternetAvailibilityTests
     static bool Check(string answerStatus, string answerPage, bool before)
     {
         CheckInternetAvailibility.isTherInternet = before;
-        Answering(answerStatus, answerPage).LOL();
+        Answering(answerStatus, answerPage).CheckInternet();
         return CheckInternetAvailibility.isTherInternet;
     }
 
