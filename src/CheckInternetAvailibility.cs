@@ -88,7 +88,7 @@ public class CheckInternetAvailibility : MonoBehaviour
 
         var htmlText = GetHtmlFromUri("http://google.com");
         // An empty string means the request threw or the status was outside 200-298; any other
-        // text leaves the flag untouched unless the marker matches.
+        // text clears the flag unless the marker matches.
         if (htmlText == string.Empty)
         {
            
@@ -100,6 +100,10 @@ public class CheckInternetAvailibility : MonoBehaviour
             Debug.Log("success");
             isTherInternet = true;
         }
+        else
+        {
+            isTherInternet = false;
+        }
 
 
     }
@@ -108,8 +112,9 @@ public class CheckInternetAvailibility : MonoBehaviour
     {
         string htmlText = string.Empty;
         // GetResponse blocks the calling thread, so Awake stalls the frame until the request
-        // finishes or fails.
+        // finishes, fails or passes the 5-second timeout.
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resource);
+        req.Timeout = 5000;
         try
         {
             using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())

@@ -9,6 +9,7 @@ using Xunit;
 public class CheckInternetAvailibilityTests
 {
     static string status, page;
+    static TcpClient silent;
 
     static CheckInternetAvailibilityTests()
     {
@@ -19,12 +20,14 @@ public class CheckInternetAvailibilityTests
         {
             while (true)
             {
-                using var client = await listener.AcceptTcpClientAsync();
+                var client = await listener.AcceptTcpClientAsync();
                 var stream = client.GetStream();
                 var request = "";
                 var buffer = new byte[4096];
                 while (!request.Contains("\r\n\r\n"))
                     request += Encoding.ASCII.GetString(buffer, 0, await stream.ReadAsync(buffer));
+                if (status == null) { silent = client; continue; } // holds it open, unanswered
+                using var answered = client;
                 var reply = $"HTTP/1.1 {status}\r\nContent-Length: {page.Length}\r\nConnection: close\r\n\r\n{page}";
                 await stream.WriteAsync(Encoding.ASCII.GetBytes(reply));
             }
@@ -53,14 +56,18 @@ public class CheckInternetAvailibilityTests
         Assert.True(Check("200 OK", "<html itemscope itemtype=\"http://schema.org/WebPage\">", false));
 
     [Fact]
-    public void PageWithoutTheMarkerLeavesTheFlag()
-    {
-        Assert.True(Check("200 OK", "<html>", true));
-        Assert.False(Check("200 OK", "<html>", false));
-    }
+    public void PageWithoutTheMarkerClearsTheFlag() => Assert.False(Check("200 OK", "<html>", true));
 
     [Fact]
     public void FailedRequestClearsTheFlag() => Assert.False(Check("503 Service Unavailable", "", true));
+
+    [Fact]
+    public void SilentServerTimesOutWithin5Seconds()
+    {
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        Assert.False(Check(null, "", true));
+        Assert.InRange(watch.Elapsed.TotalSeconds, 0, 10);
+    }
 
     [Fact]
     public void LongerPageGivesItsFirst80Characters() =>
